@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SelfDestruct : MonoBehaviour 
+{
+	private GameController gc;
+	
+	void Start () 
+	{
+		gc = GameObject.FindGameObjectWithTag ("GameController").GetComponent <GameController> ();
+	}
+	void OnTriggerExit(Collider other) 
+	{
+		// Leaving the trigger frees a slot, which lets a waiting RandomGeneration spawn the next
+		// tube.
+		gc.partsInLevel--;
+		Destroy(gameObject);
+	}
+}
