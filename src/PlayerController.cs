@@ -12,9 +12,7 @@ public class PlayerController : MonoBehaviour
 	}
 	void Update () 
 	{
-		// The camera's own x and y are subtracted, so its position depends on where it was the
-		// frame before.
-		cam.transform.position = transform.position - new Vector3 (cam.transform.position.x, cam.transform.position.y, camDistance);
+		cam.transform.position = transform.position - new Vector3 (0, 0, camDistance);
 		float z = transform.eulerAngles.z + Input.GetAxis("Horizontal") * rotateSpeed * Time.deltaTime;
 		transform.eulerAngles = new Vector3(transform.eulerAngles.x,transform.eulerAngles.y,z);
 	}
