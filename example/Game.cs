@@ -27,7 +27,7 @@ public static class Game
 	}
 	public static string Step(string line)
 	{
-		int frames = 1;
+		int frames;
 		Input.horizontal = line.Contains("left") ? -1 : line.Contains("right") ? 1 : 0;
 		Input.pressed = line.Contains("R") ? KeyCode.R : (KeyCode?)null;
 		int.TryParse(line.Replace("left", "").Replace("right", "").Replace("R", ""), out frames);
