@@ -64,7 +64,7 @@ public class MultiplierSystem : MonoBehaviour
 	/// </summary>
 	public void ChangeMultiplier(int mult)
 	{
-		multiplier = multiplier + mult;
+		multiplier = System.Math.Max(1, multiplier + mult);
 		if (multiplier == 1) 
 		{
 			fmodEmitter.getParameter ("fpartab").setValue (0);

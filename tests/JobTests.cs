@@ -73,7 +73,7 @@ public class JobTests
 	public void LaserCostsALevelAndARockKillsThroughTheOtherColliderAboveOne()
 	{
 		string[] screen = Step("20");
-		Assert.Equal(new[] { "Health 0.48799998", "X0", "HEALTH 0.99" }, new[] { screen[4], screen[6], screen[13] });
+		Assert.Equal(new[] { "Health 0.48799998", "X1", "HEALTH 0.99" }, new[] { screen[4], screen[6], screen[13] });
 		screen = Step("10");
 		Assert.Equal(new[] { "ship destroyed", "Health 1.084", "Press 'R' to restart" }, new[] { screen[1], screen[4], screen[7] });
 		Assert.Equal(0, Time.timeScale);
