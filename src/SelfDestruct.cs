@@ -12,7 +12,11 @@ public class SelfDestruct : MonoBehaviour
 	{
 		// Leaving the trigger frees a slot, which lets a waiting RandomGeneration spawn the next
 		// tube.
-		gc.partsInLevel--;
+		if (gc != null)
+		{
+			gc.partsInLevel--;
+		}
+		gc = null;
 		Destroy(gameObject);
 	}
 }
