@@ -59,7 +59,7 @@ public class MultiplierSystem : MonoBehaviour
 	}
 	/// <summary>
 	/// Levels 1 to 4 set the music parameters and tube pool; 3 and 4 share tubes3 and differ only
-	/// in SPEED PART B. Values outside 1 to 4 leave both unchanged, but gc.mult still gets the raw
+	/// in SPEED PART B. Values above 4 leave both unchanged, but gc.mult still gets the raw
 	/// value.
 	/// </summary>
 	public void ChangeMultiplier(int mult)
