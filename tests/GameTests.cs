@@ -6,11 +6,11 @@ using UnityEngine;
 using Xunit;
 
 // The stand-in's state is static: the tests stay in one class, run one at a time.
-public class JobTests
+public class GameTests
 {
 	GameController gc;
 
-	public JobTests()
+	public GameTests()
 	{
 		Game.Begin();
 		gc = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
